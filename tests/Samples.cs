@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Net.Sockets;
+using System.Threading;
 using Xunit;
 
 // The servers listen on fixed ports, so the tests run one at a time.
@@ -35,6 +37,28 @@ namespace Tests
             lobjInfo.UseShellExecute = false;
             lobjInfo.RedirectStandardOutput = true;
             return Process.Start(lobjInfo);
+        }
+
+        /// <summary>
+        /// Starts a server program and waits until it listens on the port.
+        /// </summary>
+        public static Process StartServer(string pstrPart, string pstrName, string pstrFolder, int pintPort)
+        {
+            Process lobjProcess = Start(pstrPart, pstrName, pstrFolder);
+            for (int lintTry = 0; lintTry < 100; lintTry++)
+            {
+                try
+                {
+                    new TcpClient("127.0.0.1", pintPort).Close();
+                    return lobjProcess;
+                }
+                catch (SocketException)
+                {
+                    Thread.Sleep(100);
+                }
+            }
+            lobjProcess.Kill();
+            throw new TimeoutException(pstrName + " does not listen on " + pintPort);
         }
 
         /// <summary>

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using SwanCSharp.Sockets;
 
 namespace ClientSocket
@@ -20,7 +21,7 @@ namespace ClientSocket
 
         static void SendCommand01()
         {
-            SocketClient lobjClient = new SocketClient("server.example", 5900);
+            SocketClient lobjClient = new SocketClient(ConfigurationManager.AppSettings["ServerIP"], 5900);
             lobjClient.ReceiveData += new SocketClient.ReceiveDataEventHandler(lobjClient_ReceiveData);
             lobjClient.SendData("01", "abcdefg");
             lobjClient.CerrarConexion();
@@ -28,7 +29,7 @@ namespace ClientSocket
 
         static void SendCommand02()
         {
-            SocketClient lobjClient = new SocketClient("192.168.2.2", 8500);
+            SocketClient lobjClient = new SocketClient(ConfigurationManager.AppSettings["ServerIP"], 5900);
             lobjClient.ReceiveData += new SocketClient.ReceiveDataEventHandler(lobjClient_ReceiveData);
             lobjClient.SendData("02", "hijklmn");
             lobjClient.CerrarConexion();
@@ -36,7 +37,7 @@ namespace ClientSocket
 
         static void SendCommand03()
         {
-            SocketClient lobjClient = new SocketClient("192.168.2.2", 8500);
+            SocketClient lobjClient = new SocketClient(ConfigurationManager.AppSettings["ServerIP"], 5900);
             lobjClient.ReceiveData += new SocketClient.ReceiveDataEventHandler(lobjClient_ReceiveData);
             lobjClient.SendData("03", "abcdefg");
             lobjClient.CerrarConexion();

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using SwanCSharp.Sockets;
 using SwanCSharp;
 
@@ -13,8 +14,8 @@ namespace ServerSocket
 
         static void Main(string[] args)
         {
-            // The server listens only on this fixed local address and port.
-            mobjServer = new SocketServer("192.168.2.2", 5900);
+            // The server listens on the address that App.config sets as ServerIP, on this port.
+            mobjServer = new SocketServer(ConfigurationManager.AppSettings["ServerIP"], 5900);
             mobjServer.ReceiveData += mobjServer_ReceiveData;
             mobjServer.OpenClientConnection += mobjServer_OpenClientConnection;
         }
