@@ -1,3 +1,4 @@
+using System;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
@@ -183,6 +184,139 @@ namespace SwanCSharp.Sockets
         public void CerrarConexion()
         {
             mobjClient.Client.Shutdown(SocketShutdown.Send);
+        }
+    }
+
+    /// <summary>
+    /// File server: sends the files of its folder and stores the files uploaded into it. A request
+    /// is a message, "D" (download) or "U" (upload) and the file name; an upload adds the length
+    /// and the bytes. The answer says whether it worked; a download's adds the length and the bytes.
+    /// </summary>
+    public class FileServer : ServerBase
+    {
+        /// <summary>
+        /// A client's request for a file.
+        /// </summary>
+        public delegate void ReceiveDataEventHandler(string pstrFile, string pstrIP, int pintTCPPort, bool pblnDownload, object pobjChannel);
+
+        /// <summary>
+        /// A request has arrived.
+        /// </summary>
+        public event ReceiveDataEventHandler ReceiveData;
+
+        private string mstrFolder;
+        private bool mblnOverwrite;
+
+        /// <summary>
+        /// Starts listening; an empty folder is the current directory, and pblnOverwrite lets an
+        /// upload replace a file of the same name.
+        /// </summary>
+        public FileServer(string pstrIP, int pintPort, string pstrFolder, bool pblnOverwrite)
+            : base(pstrIP, pintPort)
+        {
+            mstrFolder = pstrFolder;
+            mblnOverwrite = pblnOverwrite;
+        }
+
+        protected override void Serve(BinaryReader pobjReader, BinaryWriter pobjWriter, string pstrIP, int pintPort)
+        {
+            bool lblnDownload = pobjReader.ReadString() == "D";
+            string lstrFile = pobjReader.ReadString();
+            byte[] lobjUpload = lblnDownload ? null : pobjReader.ReadBytes(pobjReader.ReadInt32());
+            ReceiveData?.Invoke(lstrFile, pstrIP, pintPort, lblnDownload, pobjWriter);
+
+            // A missing file, or an upload that may not replace one, is answered as a failure.
+            string lstrPath = Path.Combine(mstrFolder, Path.GetFileName(lstrFile));
+            byte[] lobjDownload = null;
+            bool lblnResult = lblnDownload || mblnOverwrite || !File.Exists(lstrPath);
+            try
+            {
+                if (lblnDownload)
+                {
+                    lobjDownload = File.ReadAllBytes(lstrPath);
+                }
+                else if (lblnResult)
+                {
+                    File.WriteAllBytes(lstrPath, lobjUpload);
+                }
+            }
+            catch (Exception)
+            {
+                lblnResult = false;
+            }
+            pobjWriter.Write(lblnResult);
+            if (lobjDownload != null)
+            {
+                pobjWriter.Write(lobjDownload.Length);
+                pobjWriter.Write(lobjDownload);
+            }
+            pobjWriter.Flush();
+        }
+    }
+
+    /// <summary>
+    /// File client of FileServer.
+    /// </summary>
+    public class FileClient
+    {
+        /// <summary>
+        /// The end of a transfer: pblnDownloaded tells the direction, pblnResult whether it worked.
+        /// </summary>
+        public delegate void TransmissionResultEventHandler(string pstrFile, bool pblnDownloaded, bool pblnResult);
+
+        /// <summary>
+        /// A transfer has ended.
+        /// </summary>
+        public event TransmissionResultEventHandler TransmissionResult;
+
+        /// <summary>
+        /// Saves the server's file into the folder; an empty folder is the current directory.
+        /// </summary>
+        public void DownloadFile(string pstrFile, string pstrFolder, string pstrIP, int pintPort)
+        {
+            TransmissionResult?.Invoke(pstrFile, true, Transmit(pstrFile, Path.Combine(pstrFolder, pstrFile), pstrIP, pintPort, true));
+        }
+
+        /// <summary>
+        /// Sends the folder's file to the server; an empty folder is the current directory.
+        /// </summary>
+        public void UploadFile(string pstrFile, string pstrFolder, string pstrIP, int pintPort)
+        {
+            TransmissionResult?.Invoke(pstrFile, false, Transmit(pstrFile, Path.Combine(pstrFolder, pstrFile), pstrIP, pintPort, false));
+        }
+
+        private bool Transmit(string pstrFile, string pstrPath, string pstrIP, int pintPort, bool pblnDownload)
+        {
+            // Any failure, the server's answer among them, is the result.
+            try
+            {
+                byte[] lobjUpload = pblnDownload ? null : File.ReadAllBytes(pstrPath);
+                using (TcpClient lobjClient = new TcpClient(pstrIP, pintPort))
+                {
+                    BinaryWriter lobjWriter = new BinaryWriter(lobjClient.GetStream());
+                    BinaryReader lobjReader = new BinaryReader(lobjClient.GetStream());
+                    ServerBase.WriteMessage(lobjWriter, pblnDownload ? "D" : "U", pstrFile);
+                    if (lobjUpload != null)
+                    {
+                        lobjWriter.Write(lobjUpload.Length);
+                        lobjWriter.Write(lobjUpload);
+                    }
+                    lobjWriter.Flush();
+                    if (!lobjReader.ReadBoolean())
+                    {
+                        return false;
+                    }
+                    if (pblnDownload)
+                    {
+                        File.WriteAllBytes(pstrPath, lobjReader.ReadBytes(lobjReader.ReadInt32()));
+                    }
+                    return true;
+                }
+            }
+            catch (Exception)
+            {
+                return false;
+            }
         }
     }
 }

@@ -1,5 +1,6 @@
 using SwanCSharp.Sockets;
 using System;
+using System.Configuration;
 
 namespace FileClient2
 {
@@ -19,15 +20,15 @@ namespace FileClient2
             // The handler is attached before the transfer starts so the result event cannot be
             // missed.
             lobjFileClient.TransmissionResult += new FileClient.TransmissionResultEventHandler(lobjFileClient_TransmissionResult);
-            lobjFileClient.DownloadFile("02FR2013_ZalnovelFR_F_20130426130138987_1.jpg", "", "192.168.2.4", 18000);
+            lobjFileClient.DownloadFile("02FR2013_ZalnovelFR_F_20130426130138987_1.jpg", "", ConfigurationManager.AppSettings["ServerIP"], 18000);
         }
 
         static void UploadFile()
         {
             SwanCSharp.Sockets.FileClient lobjFileClient = new FileClient();
             lobjFileClient.TransmissionResult += new FileClient.TransmissionResultEventHandler(lobjFileClient_TransmissionResult);
-            // Uses a different server address than the download.
-            lobjFileClient.UploadFile("test.txt", "", "192.168.0.15", 18000);
+            // Uses the same server address as the download, ServerIP in App.config.
+            lobjFileClient.UploadFile("test.txt", "", ConfigurationManager.AppSettings["ServerIP"], 18000);
         }
 
         /// <summary>

@@ -1,6 +1,7 @@
 namespace FileServer2
 {
     using System;
+    using System.Configuration;
     using SwanCSharp.Sockets;
 
     class Program
@@ -9,9 +10,9 @@ namespace FileServer2
 
         static void Main(string[] args)
         {
-            // The address and port are fixed, so the server only binds where that address exists
-            // on this machine. The meaning of the empty string and false arguments is not shown.
-            mobjServer = new FileServer("192.168.0.15", 18000, "", false);
+            // The address is ServerIP in App.config and the port is fixed. The empty folder serves
+            // the current directory, and false refuses an upload that would replace a file.
+            mobjServer = new FileServer(ConfigurationManager.AppSettings["ServerIP"], 18000, "", false);
             // Handlers are attached after construction, so any event raised before this line goes
             // unlogged.
             mobjServer.ReceiveData += mobjServer_ReceiveData;
