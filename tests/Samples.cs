@@ -15,7 +15,10 @@ namespace Tests
     /// </summary>
     static class Samples
     {
-        private static readonly string mstrRoot = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
+        /// <summary>
+        /// The project's folder.
+        /// </summary>
+        public static readonly string Root = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", "..", "..", ".."));
 
         /// <summary>
         /// A new empty folder.
@@ -32,7 +35,7 @@ namespace Tests
         /// </summary>
         public static Process Start(string pstrPart, string pstrName, string pstrFolder)
         {
-            ProcessStartInfo lobjInfo = new ProcessStartInfo("mono", Path.Combine(mstrRoot, pstrPart, "src", "bin", "Debug", "net48", pstrName + ".exe"));
+            ProcessStartInfo lobjInfo = new ProcessStartInfo("mono", Path.Combine(Root, pstrPart, "src", "bin", "Debug", "net48", pstrName + ".exe"));
             lobjInfo.WorkingDirectory = pstrFolder;
             lobjInfo.UseShellExecute = false;
             lobjInfo.RedirectStandardOutput = true;

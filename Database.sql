@@ -1,0 +1,3 @@
+-- Tables of the Access databases that the samples open: DataBase.mdb (002) and Database.mdb (005).
+-- Off Windows the stand-in's file is made from it: sqlite3 DataBase.mdb < Database.sql
+CREATE TABLE Staff (IDPerson int PRIMARY KEY, Name varchar(20), Lastname varchar(20), Street varchar(50), City varchar(50));
