@@ -14,7 +14,7 @@ namespace Tests
         /// <summary>
         /// Makes the stand-in's file of an Access database from Database.sql.
         /// </summary>
-        private static DataConnection MakeDatabase(string pstrFile)
+        internal static DataConnection MakeDatabase(string pstrFile)
         {
             DataConnection lobjDatabase = new DataConnectionAccess(pstrFile, "", "");
             Assert.True(lobjDatabase.SQLCommandExecute(File.ReadAllText(Path.Combine(Samples.Root, "Database.sql"))));
