@@ -108,6 +108,11 @@ namespace Report
 			Dispose();
 		}
 
+		private void cmdPrint_Click(object sender, EventArgs e)
+		{
+			webBrowser.ShowPrintDialog();
+		}
+
 		protected override void Dispose(bool disposing)
 		{
 			if (disposing && (components != null))
@@ -174,6 +179,7 @@ namespace Report
 			this.cmdPrint.Text = "&Print";
 			this.cmdPrint.TextImageRelation = System.Windows.Forms.TextImageRelation.ImageBeforeText;
 			this.cmdPrint.UseVisualStyleBackColor = true;
+			this.cmdPrint.Click += new System.EventHandler(this.cmdPrint_Click);
 			// 
 			// frmReportView
 			// 
