@@ -29,7 +29,7 @@ namespace SwanCSharp.DataAccess
         /// </summary>
         public DataConnection(string pstrFile, string pstrUser, string pstrPassword, DatabaseManager penuManager)
         {
-            Open("System.Data.OleDb", "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + pstrFile + ";User ID=" + pstrUser + ";Password=" + pstrPassword);
+            Open("System.Data.OleDb", "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + pstrFile + (pstrUser.Length > 0 ? ";User ID=" + pstrUser + ";Password=" + pstrPassword : ""));
         }
 
         /// <summary>
