@@ -29,6 +29,13 @@ namespace SwanCSharp.Sockets
         {
             mobjListener = new TcpListener(IPAddress.Parse(pstrIP), pintPort);
             mobjListener.Start();
+        }
+
+        /// <summary>
+        /// Starts accepting clients, once the derived server is set up.
+        /// </summary>
+        protected void AcceptClients()
+        {
             new Thread(Listen).Start();
         }
 
@@ -98,6 +105,7 @@ namespace SwanCSharp.Sockets
         public SocketServer(string pstrIP, int pintPort)
             : base(pstrIP, pintPort)
         {
+            AcceptClients();
         }
 
         protected override void Serve(BinaryReader pobjReader, BinaryWriter pobjWriter, string pstrIP, int pintPort)
@@ -216,6 +224,7 @@ namespace SwanCSharp.Sockets
         {
             mstrFolder = pstrFolder;
             mblnOverwrite = pblnOverwrite;
+            AcceptClients();
         }
 
         protected override void Serve(BinaryReader pobjReader, BinaryWriter pobjWriter, string pstrIP, int pintPort)
