@@ -12,6 +12,7 @@ using System.Windows.Controls;
 using System.Windows.Media.Imaging;
 using System.IO;
 using System.Drawing.Imaging;
+using System.Configuration;
 
 namespace SwanWindow
 {
@@ -208,18 +209,30 @@ namespace SwanWindow
                 //Check if exists user admin.
                 bool blnExists = this.gobjUserManage.ExistsUserName("admin");
                 //If not exists.
-                if (!blnExists) this.gobjUserManage.UserAdd("admin", "admin", "Administrator", UserProfiles.Admin);
+                if (!blnExists) this.gobjUserManage.UserAdd("admin", ConfigurationManager.AppSettings["AdminPassword"], "Administrator", UserProfiles.Admin);
             }
-            catch { }
+            catch (Exception ex)
+            {
+                //Show the database error.
+                WindowError winErrors = new WindowError("SwanWindow 1.0", ex.Message, WindowTheme.BlueWindowsXP);
+                winErrors.ShowDialog();
+                winErrors.Close();
+            }
             //Check if exists the minimal access, user, profiles.
             try
             {
                 //Check if exists user standard.
                 bool blnExists = this.gobjUserManage.ExistsUserName("user");
                 //If not exists.
-                if (!blnExists) this.gobjUserManage.UserAdd("user", "user", "Standard user", UserProfiles.User);
+                if (!blnExists) this.gobjUserManage.UserAdd("user", ConfigurationManager.AppSettings["UserPassword"], "Standard user", UserProfiles.User);
             }
-            catch { }
+            catch (Exception ex)
+            {
+                //Show the database error.
+                WindowError winErrors = new WindowError("SwanWindow 1.0", ex.Message, WindowTheme.BlueWindowsXP);
+                winErrors.ShowDialog();
+                winErrors.Close();
+            }
 
 
             //Login.
