@@ -62,13 +62,13 @@ namespace Tests
 
             Samples.Run("005_ExportDataToExcel", "ExportDataToExcel", lstrFolder);
 
-            using (ExcelPackage lobjWorkbook = new ExcelPackage(new FileInfo(Path.Combine(lstrFolder, "Test_Xls.xls"))))
+            using (ExcelPackage lobjWorkbook = new ExcelPackage(new FileInfo(Path.Combine(lstrFolder, "Test_Xls.xlsx"))))
             {
                 ExcelWorksheet lobjSheet = lobjWorkbook.Workbook.Worksheets.Single();
                 Assert.Equal("Lastname", lobjSheet.Cells[1, 3].Text);
                 Assert.Equal("O\"Neil", lobjSheet.Cells[2, 3].Text);
             }
-            Assert.Equal("IDPerson,Name,Lastname,Street,City" + Environment.NewLine + "7,\"Ann, Jr.\",\"O\"\"Neil\",\"1st\nfloor\",Rome" + Environment.NewLine, File.ReadAllText(Path.Combine(lstrFolder, "Test_CSV.xls")));
+            Assert.Equal("IDPerson,Name,Lastname,Street,City" + Environment.NewLine + "7,\"Ann, Jr.\",\"O\"\"Neil\",\"1st\nfloor\",Rome" + Environment.NewLine, File.ReadAllText(Path.Combine(lstrFolder, "Test_CSV.csv")));
         }
 
         [Fact]

@@ -14,9 +14,9 @@ DataConnectionAccess DCA = new DataConnectionAccess("Database.mdb", "", "");
 string strSQL = "SELECT * FROM Staff";
 DataTable dt;
 dt = DCA.SQLSelectExecute(strSQL);
-DataExport.ExportDatabaseToExcel(dt, ExcelFormat.xlsx, "Test_Xls.xls");
+DataExport.ExportDatabaseToExcel(dt, ExcelFormat.xlsx, "Test_Xls.xlsx");
 // Both exports read the same table, so the connection is closed only after the second export.
-DataExport.ExportDatabaseToExcel(dt, ExcelFormat.CSV, "Test_CSV.xls");
+DataExport.ExportDatabaseToExcel(dt, ExcelFormat.CSV, "Test_CSV.csv");
 DCA.CloseConnection();
 }
 }
