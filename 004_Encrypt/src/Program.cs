@@ -31,11 +31,20 @@ namespace Encrypt
                 System.Console.WriteLine("Decryption failed");
             }
 
-            // Encrypt file - assumes that file exists
+            // Encrypt file - fails, for example, when the file does not exist
             success = aes.FileEncrypt("FileToEncrypt.txt", "", "FileEncrypted.txt", "", true);
+            if (!success)
+            {
+                System.Console.WriteLine("File encryption failed");
+                return;
+            }
 
-            // Decrypt file - assumes that paths are correct
+            // Decrypt file
             success = aes.FileDecrypt("FileEncrypted.txt", "", "FileDecrypted.txt", "", true);
+            if (!success)
+            {
+                System.Console.WriteLine("File decryption failed");
+            }
         }
     }
 }
