@@ -76,12 +76,12 @@ namespace DatabaseCreation
 		
 		static void SQLServer()
 		{
-			SwanCSharp.DataAccess.DatabaseStructure a = new SwanCSharp.DataAccess.DatabaseStructure("PC1234\\SQLEXPRESS","DataBase","sa","<password>",lobjStruct);
+			SwanCSharp.DataAccess.DatabaseStructure lobjDatabase = new SwanCSharp.DataAccess.DatabaseStructure("PC1234\\SQLEXPRESS","DataBase","sa","<password>",lobjStruct);
 		}
 		
 		static void Access()
 		{
-			SwanCSharp.DataAccess.DatabaseStructure a = new SwanCSharp.DataAccess.DatabaseStructure("DataBase.mdb","","",lobjStruct);
+			SwanCSharp.DataAccess.DatabaseStructure lobjDatabase = new SwanCSharp.DataAccess.DatabaseStructure("DataBase.mdb","","",lobjStruct);
 		}
 	}
 }
