@@ -33,8 +33,8 @@ namespace Report
 			if (penuWindowSize == frmMain.ReportViewWindowSize.High)
 			{
 				this.Size = new System.Drawing.Size(1024, 768);
-				this.grpMain.Size = new System.Drawing.Size(988 + 7, 717 + 7);
-				this.grpMain.Location = new System.Drawing.Point(7 + 4, 4);
+				this.grpMain.Size = new System.Drawing.Size(995, 724);
+				this.grpMain.Location = new System.Drawing.Point(11, 4);
 				this.webBrowser.Size = new System.Drawing.Size(966, 639);
 				this.webBrowser.Location = new System.Drawing.Point(14, 21);
 				// The Exit button's right edge, 881+99=980, matches the browser's right edge,
@@ -45,8 +45,8 @@ namespace Report
 			else if (penuWindowSize == frmMain.ReportViewWindowSize.Medium)
 			{
 				this.Size = new System.Drawing.Size(800, 600);
-				this.grpMain.Size = new System.Drawing.Size(764 + 7, 549 + 7);
-				this.grpMain.Location = new System.Drawing.Point(7 + 4, 4);
+				this.grpMain.Size = new System.Drawing.Size(771, 556);
+				this.grpMain.Location = new System.Drawing.Point(11, 4);
 				this.webBrowser.Size = new System.Drawing.Size(740, 472);
 				this.webBrowser.Location = new System.Drawing.Point(14, 21);
 				this.cmdPrint.Location = new System.Drawing.Point(539, 505);
@@ -55,8 +55,8 @@ namespace Report
 			else
 			{
 				this.Size = new System.Drawing.Size(648, 480);
-				this.grpMain.Size = new System.Drawing.Size(604 + 7, 429 + 7);
-				this.grpMain.Location = new System.Drawing.Point(7 + 4, 4);
+				this.grpMain.Size = new System.Drawing.Size(611, 436);
+				this.grpMain.Location = new System.Drawing.Point(11, 4);
 				this.webBrowser.Size = new System.Drawing.Size(583, 357);
 				this.webBrowser.Location = new System.Drawing.Point(14, 21);
 				this.cmdPrint.Location = new System.Drawing.Point(384, 388);
