@@ -31,15 +31,12 @@ namespace ServerSocket
         /// </summary>
         static void mobjServer_ReceiveData(string pstrCommand, string pstrData, string pstrIP, int pintTCPPort, object pobjChannel)
         {
-            string lstrResponse = "";
-
             // An empty command code gets no reply at all, not even the "F0" error reply.
             if (pstrCommand.Length > 0)
             {
                 switch (pstrCommand)
                 {
                     case "01":
-                        lstrResponse = pstrData;
                         Console.WriteLine("Command '01' received from IP: " + pstrIP + " - TCP Port: " + pintTCPPort);
                         // The "01" reply is sent only when this check on "FF" returns true; "02"
                         // replies without it.
@@ -50,7 +47,6 @@ namespace ServerSocket
                         break;
 
                     case "02":
-                        lstrResponse = pstrData;
                         Console.WriteLine("Command '02' received IP: " + pstrIP + " - TCP Port: " + pintTCPPort);
                         mobjServer.SendResponse("FF", "Command '02' executed successfully", pobjChannel);
                         break;
